@@ -60,8 +60,8 @@ public class Thundercloud : MonoBehaviour {
 		//判断碰到的是否是player
 		if(other.gameObject.tag == "Player")
 		{
-			// LightTime is never reset, so a second entry flashes only once the time is already
-			// past 1.2.
+			// Each entry starts a new 1.2-second flash.
+			LightTime = 0;
 			isLightning = true;//if it be ture  so do next
 		}
 	}
