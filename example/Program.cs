@@ -71,14 +71,16 @@ void Show()
 	var control = GameObject.Find("Player").GetComponent<ControlAndMove>();
 	var dead = typeof(ControlAndMove).GetField("isDead", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(control);
 	var son = GameObject.Find("Son");
+	var backGround = GameObject.Find("BackGround").transform;
+	var snow = GameObject.Find("Snow").transform;
 	var lightning = GameObject.Find("Thundercloud").GetComponent<Thundercloud>().LightningObj;
 	Console.WriteLine($"player at {control.transform.position}, scale {control.transform.localScale.x:F3}, {control.status}, dead {dead}, "
-		+ $"snowball shows {control.transform.FindChild("Snowball").transform.renderer.enabled}, particles {control.particleObj.GetComponent<ParticleEmitter>().enabled}, "
+		+ $"snowball shows {control.transform.FindChild("Snowball").renderer.enabled}, particles {control.particleObj.GetComponent<ParticleEmitter>().enabled}, "
 		+ $"retry drawn {GUI.drawn.Any(d => d.image == control.againTexture)}, tree sound {control.treesound.isPlaying}");
-	Console.WriteLine($"  background {GameObject.Find("BackGround").transform.renderer.material.color} at {GameObject.Find("BackGround").transform.position}, "
-		+ $"son shows {son != null} turned {son?.transform.eulerAngles.y:F4}, snow emits {GameObject.Find("Snow").transform.particleSystem.enableEmission} "
-		+ $"at {GameObject.Find("Snow").transform.position}, clouds offset {GameObject.Find("Clouds").transform.renderer.material.GetTextureOffset("_MainTex").x:F3}");
-	Console.WriteLine($"  thundercloud {GameObject.Find("Thundercloud").transform.renderer.material.GetTexture("_MainTex")?.name}, "
+	Console.WriteLine($"  background {backGround.renderer.material.color} at {backGround.position}, "
+		+ $"son shows {son != null} turned {son?.transform.eulerAngles.y:F4}, snow emits {snow.particleSystem.enableEmission} at {snow.position}, "
+		+ $"clouds offset {GameObject.Find("Clouds").transform.renderer.material.GetTextureOffset("_MainTex").x:F3}");
+	Console.WriteLine($"  thundercloud {lightning.parent.renderer.material.GetTexture("_MainTex")?.name}, "
 		+ $"lightning shows {lightning.gameObject.activeSelf && lightning.renderer.enabled}, eats {GameObject.Find("Eater").GetComponent<Animator>().GetBool("Eat")}, "
 		+ $"pickup there {GameObject.Find("Pickup") != null}, last hit there {lastHit != null && GameObject.Find(lastHit.name) != null}");
 }
