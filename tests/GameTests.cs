@@ -121,14 +121,18 @@ public class GameTests
 	}
 
 	[Fact]
-	public void AnObstacleShrinksABigBallByTwoButKillsOneOfPointEightOrLess()
+	public void AnObstacleShrinksABallOverPointEightByAHalfButKillsOneOfPointEightOrLess()
 	{
 		var player = Load(2);
 		var scale = player.transform.localScale.x;
 		Hit(player, Tagged("Obstacle"));
-		Assert.Equal(scale - 2, player.transform.localScale.x);
+		Assert.Equal(scale - 0.5f, player.transform.localScale.x);
 		Assert.True(player.treesound.isPlaying);
 		Assert.Null(GameObject.Find("Obstacle"));
+		player.transform.localScale = new Vector3(0.81f, 0.81f, 0.81f);
+		Hit(player, Tagged("Obstacle"));
+		Engine.Frame(F);
+		Assert.True(Shows(player));
 		player.transform.localScale = new Vector3(0.8f, 0.8f, 0.8f);
 		Hit(player, Tagged("Obstacle"));
 		Assert.False(Shows(player));

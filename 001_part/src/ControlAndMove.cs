@@ -184,7 +184,7 @@ using UnityEngine;
 				if(myTransform.localScale.x > 0.8f)
 				{
 					//缩小比列
-					myTransform.localScale -= new Vector3(2,2,2);
+					myTransform.localScale -= new Vector3(0.5f,0.5f,0.5f);
 				}
 				else
 				{
