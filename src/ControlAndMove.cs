@@ -26,13 +26,13 @@ using UnityEngine;
 		bool toDeadTexture;
 		bool isParticleShow;
 		private ParticleEmitter particleSystem;
-		float ParrticleTime;
+		float particleTime;
 
 		Transform myTransform;
 		CharacterController controller;
 		
-		int increaseeSizeCount;
-		float increaseeSizeCountTime;
+		int increaseSizeCount;
+		float increaseSizeCountTime;
 
 		
 		bool isMezzanine;
@@ -113,11 +113,11 @@ using UnityEngine;
 		//player的变化
 		void ChangePlayerSize()
 		{
-			increaseeSizeCountTime += Time.deltaTime;
+			increaseSizeCountTime += Time.deltaTime;
 			// Scales at most once per 0.016 seconds, about 60 steps a second, so growth does not
 			// depend on frame rate above that. With IncreasesSize 0.001, one Cold second gives
 			// 1.001^60, about 6 percent bigger.
-			if (increaseeSizeCountTime > 0.016f)
+			if (increaseSizeCountTime > 0.016f)
 			{
 				switch(status)
 				{
@@ -129,7 +129,7 @@ using UnityEngine;
 					break;
 				}
 				//计时归零
-				increaseeSizeCountTime = 0;
+				increaseSizeCountTime = 0;
 			}
 		}
 		//判断是否死亡的方法
@@ -146,7 +146,7 @@ using UnityEngine;
 		{
 			
 			//粒子系统change成Bom
-			if (ParrticleTime > 2f)
+			if (particleTime > 2f)
 			{
 				isParticleShow = true;
 				toDeadTexture = true;
@@ -159,7 +159,7 @@ using UnityEngine;
 			{
 				//控制了粒子系统的离开
 				particleSystem.enabled = true;
-				ParrticleTime += Time.deltaTime;
+				particleTime += Time.deltaTime;
 			}
 			else
 			{
