@@ -24,8 +24,8 @@ using UnityEngine;
 		
 		bool isDead;
 		bool toDeadTexture;
-		bool isParticleShow;
-		private ParticleEmitter particleSystem;
+		bool isParticleOver;
+		private ParticleEmitter deathEmitter;
 		float particleTime;
 
 		Transform myTransform;
@@ -46,7 +46,7 @@ using UnityEngine;
 			//标志台输出
 			print (Application.loadedLevel);
 			//Change粒子系统
-			particleSystem = particleObj.GetComponent<ParticleEmitter>();
+			deathEmitter = particleObj.GetComponent<ParticleEmitter>();
 			
 			//范围控制的
 			isDead = false;
@@ -88,7 +88,7 @@ using UnityEngine;
 				//季节转换的方法
 				SeasonChange();
 				//判断是否死亡
-				IsDead();
+				CheckDead();
 			}
 			else
 			{
@@ -133,7 +133,7 @@ using UnityEngine;
 			}
 		}
 		//判断是否死亡的方法
-		private void IsDead()
+		private void CheckDead()
 		{
 			// Only x is checked; all axes are scaled together elsewhere, so x stands for the size.
 			if(myTransform.localScale.x < 0.3 && !isDead)
@@ -148,22 +148,22 @@ using UnityEngine;
 			//粒子系统change成Bom
 			if (particleTime > 2f)
 			{
-				isParticleShow = true;
+				isParticleOver = true;
 				toDeadTexture = true;
 			}
 			else
 			{
-				isParticleShow = false;
+				isParticleOver = false;
 			}
-			if (!isParticleShow)
+			if (!isParticleOver)
 			{
 				//控制了粒子系统的离开
-				particleSystem.enabled = true;
+				deathEmitter.enabled = true;
 				particleTime += Time.deltaTime;
 			}
 			else
 			{
-				particleSystem.enabled = false;
+				deathEmitter.enabled = false;
 			}
 		}
 		
