@@ -6,10 +6,10 @@ public class SonRotation : MonoBehaviour {
 	/// 1 means the first-half turn was done and is waiting to turn back; 0 means it has turned
 	/// back.
 	/// </summary>
-	int aa;//状态标志
+	int turnState;//状态标志
 	// Use this for initialization
 	void Start () {
-		aa = 0;//标志初始为0
+		turnState = 0;//标志初始为0
 	}
 	
 	// Update is called once per frame
@@ -23,14 +23,14 @@ public class SonRotation : MonoBehaviour {
 			tempTime = 0;//change status right
 		}
 		//按计时器的前后半秒来回摆动
-		if (tempTime > 0.5f && aa == 1)//一个是计时器的位置判断，另一个是标志的数值判断
+		if (tempTime > 0.5f && turnState == 1)//一个是计时器的位置判断，另一个是标志的数值判断
 		{
 			transform.Rotate(new Vector3(0,0.021613888f,0));
-			aa = 0;//Change the value to 0
+			turnState = 0;//Change the value to 0
 		} 
-		else if (tempTime < 0.5f && aa == 0) 
+		else if (tempTime < 0.5f && turnState == 0) 
 		{
-			aa = 1;//Change the value by 1
+			turnState = 1;//Change the value by 1
 			transform.Rotate(new Vector3(0,-0.021613888f,0));//转回去
 		}
 	}
