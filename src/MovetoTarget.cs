@@ -18,7 +18,7 @@ public class MovetoTarget : MonoBehaviour {
 	void Start () 
 	{
 		//获得所有的前景层并且使其他 前景层与player相匹配
-		target = GameObject.Find("Player").gameObject.transform;
+		target = GameObject.Find("Player").transform;
 		//知道这个前景层的变量物体位置，方便吧后面使之绑定player
 		myTransform = gameObject.transform;
 	}

@@ -13,7 +13,7 @@ public class SnowMove : MonoBehaviour {
 	void Start () 
 	{
 		//搜索板层位置
-		target = GameObject.Find("Player").gameObject.transform;
+		target = GameObject.Find("Player").transform;
 		//获取自身的位置
 		myTransform = gameObject.transform;
 	}

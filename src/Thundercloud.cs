@@ -34,11 +34,11 @@ public class Thundercloud : MonoBehaviour {
 			if (LightTime % 0.5f < 0.3f)
 			{
 				//renderer的组件的使能。
-				LightningObj.gameObject.transform.renderer.enabled = true;
+				LightningObj.renderer.enabled = true;
 			}
 			else
 			{
-				LightningObj.gameObject.transform.renderer.enabled = false;
+				LightningObj.renderer.enabled = false;
 			}
 			if (LightTime > 1.2f)
 			{

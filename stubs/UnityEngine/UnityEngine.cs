@@ -31,7 +31,6 @@ namespace UnityEngine
 		public string tag { get; set; } = "Untagged";
 		public bool activeSelf { get; private set; } = true;
 		public Transform transform { get; }
-		public GameObject gameObject => this;
 
 		public GameObject(string name)
 		{
